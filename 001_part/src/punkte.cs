@@ -53,7 +53,7 @@ public class punkte : MonoBehaviour
     void Update()
     {
         if (myTimer > 0) {
-            myTimer = myTimer - Time.deltaTime;
+            myTimer = Mathf.Max(myTimer - Time.deltaTime, 0);
         }
 
         // admob makes the ad show once per round and is cleared only after continueg() raises the

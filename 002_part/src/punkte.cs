@@ -28,7 +28,7 @@ public class punkte : MonoBehaviour
     {
         if(myTimer > 0)
         {
-            myTimer -= Time.deltaTime;
+            myTimer = Mathf.Max(myTimer - Time.deltaTime, 0);
             Time.timeScale = 1;
         }
         if(myTimer <= 0)
@@ -36,8 +36,9 @@ public class punkte : MonoBehaviour
             Time.timeScale = 0;
             gameoverscreen.enabled = true;
             Debug.Log("GAME OVER");
+            if (PlayerPrefs.GetInt("highscore") < Points)
+                PlayerPrefs.SetInt("highscore", Points);
             Points = 0;
-            PlayerPrefs.SetInt("highscore", Points);
         }
             
         int minutes = (int)(myTimer / 60);

@@ -143,7 +143,10 @@ public static class Physics {
     }
 }
 
-public static class Mathf { public static int RoundToInt(float f) => (int)Math.Round(f); }
+public static class Mathf {
+    public static int RoundToInt(float f) => (int)Math.Round(f);
+    public static float Max(float a, float b) => Math.Max(a, b);
+}
 
 public static class Random {
     static System.Random random = new();
