@@ -22,7 +22,7 @@ for (string line = ""; line != null; line = Console.ReadLine()) {
     Engine.PrintScreen();
 }
 
-static T Add<T>(string name) where T : Component => (T)new GameObject(name).AddComponent(typeof(T));
+static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 
 static GameObject Button(string name, params Action[] clicks) {
     var button = Add<Button>(name);
@@ -32,7 +32,7 @@ static GameObject Button(string name, params Action[] clicks) {
 
 static part2::crosspromoicon Promo(string name) {
     var image = Add<RawImage>(name);
-    return (part2::crosspromoicon)image.gameObject.AddComponent(typeof(part2::crosspromoicon));
+    return image.gameObject.AddComponent<part2::crosspromoicon>();
 }
 
 static void Menu() {

@@ -17,8 +17,7 @@ public class crosspromoicon : MonoBehaviour {
 				WWW www = new WWW("http://crosspromo.example/android/icondata/");
 				yield return www;
 				if (String.IsNullOrEmpty(www.error) && !www.text.Equals(string.Empty)) {
-					string iconurl = www.text;
-					string[] iconurlsplit = iconurl.Split(';');
+					string[] iconurlsplit = www.text.Split(';');
 					int j = (iconurlsplit.Length - 1) / 2;
 					int n = UnityEngine.Random.Range(0, j);
 					PlayerPrefs.SetString("crosspromourlALTEVIA", iconurlsplit[1+n*2]);
@@ -27,18 +26,14 @@ public class crosspromoicon : MonoBehaviour {
 					WWW spielicon = new WWW(iconurlfin);
 					yield return spielicon;
 					if (String.IsNullOrEmpty(spielicon.error)) {
-						RawImage tmppic;
 						GameObject tmppicboj = new GameObject("_tmp.crosspromoimgALTEVIA");
-						tmppic = tmppicboj.AddComponent(typeof(RawImage)) as RawImage;
-						tmppic.texture = spielicon.texture;
+						tmppicboj.AddComponent<RawImage>().texture = spielicon.texture;
 						DontDestroyOnLoad(tmppicboj);
 						if(GetComponent<RawImage>().enabled == false) {
 							GetComponent<RawImage>().enabled = true;
 						}
 						GetComponent<RawImage>().texture = spielicon.texture;
-						Button buttonscript;
-						buttonscript = transform.gameObject.AddComponent(typeof(Button)) as Button;
-	            		buttonscript.onClick.AddListener(OpenPromoUrl);
+						transform.gameObject.AddComponent<Button>().onClick.AddListener(OpenPromoUrl);
 	            	} else {
 	            		Destroy(gameObject);
 	            	}
@@ -57,9 +52,7 @@ public class crosspromoicon : MonoBehaviour {
 								GetComponent<RawImage>().enabled = true;
 							}
 							GetComponent<RawImage>().texture = GameObject.Find("_tmp.crosspromoimgALTEVIA").GetComponent<RawImage>().texture;
-							Button buttonscript;
-							buttonscript = transform.gameObject.AddComponent(typeof(Button)) as Button;
-		            		buttonscript.onClick.AddListener(OpenPromoUrl);
+							transform.gameObject.AddComponent<Button>().onClick.AddListener(OpenPromoUrl);
 						}
 					}else{
 						if(zaehler >= (retrytime-1)) {
@@ -74,9 +67,7 @@ public class crosspromoicon : MonoBehaviour {
 				GetComponent<RawImage>().enabled = true;
 			}
 			GetComponent<RawImage>().texture = GameObject.Find("_tmp.crosspromoimgALTEVIA").GetComponent<RawImage>().texture;
-			Button buttonscript;
-			buttonscript = transform.gameObject.AddComponent(typeof(Button)) as Button;
-			buttonscript.onClick.AddListener(OpenPromoUrl);
+			transform.gameObject.AddComponent<Button>().onClick.AddListener(OpenPromoUrl);
 		}
 	}
 	public void OpenPromoUrl (){

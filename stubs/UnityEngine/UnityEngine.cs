@@ -35,8 +35,8 @@ public class GameObject : Object {
 
     public void SetActive(bool value) => active = value;
 
-    public Component AddComponent(Type type) {
-        var c = (Component)Activator.CreateInstance(type);
+    public T AddComponent<T>() where T : Component, new() {
+        var c = new T();
         c.gameObject = this;
         components.Add(c);
         Engine.Send(c as MonoBehaviour, "Awake");
