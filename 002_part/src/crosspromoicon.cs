@@ -18,17 +18,17 @@ public class crosspromoicon : MonoBehaviour {
 				yield return www;
 				if (String.IsNullOrEmpty(www.error) && !www.text.Equals(string.Empty)) {
 					string[] iconurlsplit = www.text.Split(';');
-					int j = (iconurlsplit.Length - 1) / 2;
-					int n = UnityEngine.Random.Range(0, j);
-					PlayerPrefs.SetString("crosspromourlALTEVIA", iconurlsplit[1+n*2]);
+					int gamecount = (iconurlsplit.Length - 1) / 2;
+					int game = UnityEngine.Random.Range(0, gamecount);
+					PlayerPrefs.SetString("crosspromourlALTEVIA", iconurlsplit[1+game*2]);
 					PlayerPrefs.SetString("crosspromourlALTEVIAmoregames", iconurlsplit[0]);
-					string iconurlfin = iconurlsplit[1+n*2+1];
+					string iconurlfin = iconurlsplit[1+game*2+1];
 					WWW spielicon = new WWW(iconurlfin);
 					yield return spielicon;
 					if (String.IsNullOrEmpty(spielicon.error)) {
-						GameObject tmppicboj = new GameObject("_tmp.crosspromoimgALTEVIA");
-						tmppicboj.AddComponent<RawImage>().texture = spielicon.texture;
-						DontDestroyOnLoad(tmppicboj);
+						GameObject tmppicobj = new GameObject("_tmp.crosspromoimgALTEVIA");
+						tmppicobj.AddComponent<RawImage>().texture = spielicon.texture;
+						DontDestroyOnLoad(tmppicobj);
 						if(GetComponent<RawImage>().enabled == false) {
 							GetComponent<RawImage>().enabled = true;
 						}
