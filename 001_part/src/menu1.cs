@@ -60,10 +60,10 @@ public class menu1 : MonoBehaviour {
 
     }
 
-    IEnumerator loadAsync(int levelName) {
+    IEnumerator loadAsync(int levelIndex) {
 
 
-        async = Application.LoadLevelAsync(levelName);
+        async = Application.LoadLevelAsync(levelIndex);
         yield return async;
     }
 }

@@ -13,7 +13,7 @@ public class punkte : MonoBehaviour
     float distanceToGround;
     
     float myTimer = 120.0f;
-    bool admob;
+    bool adShown;
 
     void points()
     {
@@ -56,19 +56,19 @@ public class punkte : MonoBehaviour
             myTimer = Mathf.Max(myTimer - Time.deltaTime, 0);
         }
 
-        // admob makes the ad show once per round and is cleared only after continueg() raises the
+        // adShown makes the ad show once per round and is cleared only after continueg() raises the
         // timer above 1.
         if (myTimer <= 1)
         {
-            if (!admob)
+            if (!adShown)
             {
             ADSMAN.showad_withloading(0.5f, 3.4f, 0.2f, 2.1f);
-                admob = true;
+                adShown = true;
             }
         }
         else
         {
-            admob = false;
+            adShown = false;
         }
 
         if (myTimer <= 0.1f)
@@ -91,10 +91,10 @@ public class punkte : MonoBehaviour
             // Zeroed after the highscore check; continueg() then restarts the round from zero.
             pktezahl = 0;
             punktex.text = "Score: 0";
-            if (!admob)
+            if (!adShown)
             {
                 
-                admob = true;
+                adShown = true;
             }
             
 
